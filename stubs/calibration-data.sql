@@ -1,0 +1,3 @@
+-- Schema of the stand-in "Calibration Data" database.
+CREATE TABLE customers (ktag INTEGER, K4601 TEXT);
+CREATE TABLE inventory (ktag INTEGER, I4201 TEXT, I4202 TEXT, I4203 TEXT, I4204 TEXT, I4206 TEXT, I4242 TEXT, I4244 TEXT, I4250 TEXT, I4255 NUMERIC);
