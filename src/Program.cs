@@ -12,7 +12,7 @@ namespace SQLAnywhere_Reader
             try
             {
                 var connectionString = "Data Source=Calibration Data; UID=mt; PWD=YOUR_PASSWORD";
-                var connection = new SAConnection(connectionString);
+                using var connection = new SAConnection(connectionString);
                 connection.Open();
                 string sql = "SELECT";
                 sql += " inventory.I4201 as Id_equipo,";
@@ -42,9 +42,9 @@ namespace SQLAnywhere_Reader
                 }
                 DataSet dataSet = new DataSet();
                 dataAdapter.Fill(dataSet);
-                // Only the first row is printed. An empty result throws IndexOutOfRangeException,
-                // which the SAException handler does not catch.
-                var jsonEquipo = JsonConvert.SerializeObject(dataSet.Tables[0].Rows[0]);
+                // Only the first row is printed. An empty result prints that no record was found.
+                var jsonEquipo = dataSet.Tables[0].Rows.Count == 0 ? "No record found"
+                    : JsonConvert.SerializeObject(dataSet.Tables[0].Rows[0]);
                 Console.WriteLine(jsonEquipo);
                 // This is reached only when every step above succeeds.
                 connection.Close();

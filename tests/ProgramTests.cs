@@ -31,6 +31,7 @@ namespace SQLAnywhere_Reader.Tests
         public void WithIdPrintsThatEquipment()
         {
             Assert.Contains("[\"E2\",null,null,null,null,null,null,null,null,null]", Run(true, "E2"));
+            Assert.Contains("No record", Run(true, "E9"));
         }
 
         [Fact]
